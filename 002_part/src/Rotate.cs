@@ -10,10 +10,9 @@ public class Rotate : MonoBehaviour
 
     public void Update()
     {
-        // rotateAmount enters twice, so speed grows with its square: 10 gives 100 degrees per
+        // Turns rotateAmount degrees about rotateAbout each second: 10 gives 10 degrees per
         // second.
-        Quaternion qt = Quaternion.AngleAxis(this.rotateAmount*Time.deltaTime
-                                             *this.rotateAmount, this.rotateAbout);
+        Quaternion qt = Quaternion.AngleAxis(this.rotateAmount*Time.deltaTime, this.rotateAbout);
         this.transform.localRotation = this.transform.localRotation*qt;
     }
 
