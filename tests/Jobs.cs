@@ -165,6 +165,10 @@ public class LevelJobs : Frames
         Visit(toucher, 6, 6);
         Assert.Equal(12, buttons[1, 1].GetFloat("_TransparencyPlanet"));
         Assert.True(Logged("bing : Pad22"));
+        PadButton bare = Add<PadButton>("Bare", 20, 20);
+        bare.a = bare.b = 3;
+        Visit(player, 20, 20);
+        Assert.True(Logged("cross 2,2 : True"));
     }
 
     [Fact]

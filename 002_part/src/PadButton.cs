@@ -21,13 +21,13 @@ public class PadButton : MonoBehaviour
     {
         hit = !hit;
 
-        if (targetButton == null)
-            return;
-
-        if (hit)
-            targetButton.renderer.material.SetFloat("_TransparencyPlanet", 12);
-        else
-            targetButton.renderer.material.SetFloat("_TransparencyPlanet", 1);
+        if (targetButton != null)
+        {
+            if (hit)
+                targetButton.renderer.material.SetFloat("_TransparencyPlanet", 12);
+            else
+                targetButton.renderer.material.SetFloat("_TransparencyPlanet", 1);
+        }
         // a and b are one-based in the inspector; Scene receives zero-based indices, so a=1,b=1
         // becomes 0,0.
         UnityRuntimeServices.Invoke(level.GetComponent(typeof(Scene)), "ChangeCrossHit", new object[] {a - 1, b - 1, hit}, typeof(MonoBehaviour));
