@@ -30,7 +30,7 @@ public class CameraFollow : MonoBehaviour
     public void LateUpdate()
     {
         // Without a target there is nothing to follow, so the camera stays where it is.
-        if (!(bool) this.targeti)
+        if (!this.targeti)
             return;
 
         float wanted = this.targeti.eulerAngles.y;
@@ -40,7 +40,6 @@ public class CameraFollow : MonoBehaviour
         float currentTilt = this.transform.eulerAngles.x;
         float y = this.transform.position.y;
         RaycastHit hit;
-        hit = new RaycastHit();
         // Layer 11 is excluded; every other layer counts as a wall for the side probes and the
         // sphere check.
         int mask = 1 << 11;

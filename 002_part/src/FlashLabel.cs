@@ -8,8 +8,7 @@ public class FlashLabel : MonoBehaviour
 
     public void Start()
     {
-        FlashLabel flashLabel = this;
-        flashLabel.StartCoroutine_Auto(flashLabel.Flash());
+        this.StartCoroutine_Auto(this.Flash());
     }
 
     /// <summary>

@@ -45,12 +45,10 @@ public class PadButton : MonoBehaviour
 
     public void OnTriggerEnter(Collider collision)
     {
-        PadButton padButton = this;
-
         // Checked by object name rather than tag, and only while the cross puzzle is selected and
         // not yet completed.
         if (collision.gameObject.name == "Player" && Scene.selected == "cross" && !Scene.completedCross)
-            padButton.DoHit();
+            DoHit();
     }
 
     public void Main()

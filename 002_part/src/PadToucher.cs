@@ -11,7 +11,7 @@ public class PadToucher : MonoBehaviour
 
     public void OnTriggerEnter(Collider other)
     {
-        Debug.Log((object)("bing : " + other.gameObject.name));
+        Debug.Log("bing : " + other.gameObject.name);
         // Any collider entering is logged; only objects carrying a PadButton are toggled.
         PadButton padButton = (PadButton) other.gameObject.GetComponent(typeof(PadButton));
 

@@ -17,7 +17,7 @@ public class Scene : MonoBehaviour
     public void SetAvatar(string which, bool on)
     {
         selected = which;
-        Debug.Log((object)("avatar : " + which));
+        Debug.Log("avatar : " + which);
     }
 
     /// <summary>
@@ -27,13 +27,13 @@ public class Scene : MonoBehaviour
     public void ChangeCrossHit(int a, int b, bool hit)
     {
         crossHit[a, b] = hit;
-        Debug.Log((object)("cross " + a + "," + b + " : " + hit));
+        Debug.Log("cross " + a + "," + b + " : " + hit);
         bool cross = true;
         for (int i = 0; i < 3; i++)
             for (int j = 0; j < 3; j++)
                 cross &= crossHit[i, j] == (i == 1 || j == 1);
         if (cross && !completedCross)
-            Debug.Log((object)"cross : completed");
+            Debug.Log("cross : completed");
         completedCross |= cross;
     }
 
@@ -42,26 +42,26 @@ public class Scene : MonoBehaviour
         if (selected != "square")
             return false;
         squares++;
-        Debug.Log((object)("squares : " + squares));
+        Debug.Log("squares : " + squares);
         return true;
     }
 
     public void EnterPyramidZone()
     {
         if (selected == "pyramid")
-            Debug.Log((object)"pyramid : done");
+            Debug.Log("pyramid : done");
     }
 
     public void EnterSphereZone()
     {
         if (selected == "sphere")
-            Debug.Log((object)"sphere : done");
+            Debug.Log("sphere : done");
     }
 
     public void EnterCompoundZone()
     {
         if (selected == "compound")
-            Debug.Log((object)"compound : done");
+            Debug.Log("compound : done");
     }
 
     public void ArrowStartPoint()
@@ -69,7 +69,7 @@ public class Scene : MonoBehaviour
         if (selected != "arrow")
             return;
         arrowRun = true;
-        Debug.Log((object)"arrow : started");
+        Debug.Log("arrow : started");
     }
 
     public void ArrowDispell()
@@ -77,7 +77,7 @@ public class Scene : MonoBehaviour
         if (!arrowRun)
             return;
         arrowRun = false;
-        Debug.Log((object)"arrow : dispelled");
+        Debug.Log("arrow : dispelled");
     }
 
     // Finishes the arrow puzzle only at the end of a run from the start point.
@@ -86,7 +86,7 @@ public class Scene : MonoBehaviour
         if (!arrowRun)
             return;
         arrowRun = false;
-        Debug.Log((object)"arrow : done");
+        Debug.Log("arrow : done");
     }
 
     public void TorusLevel(int num)
@@ -94,12 +94,12 @@ public class Scene : MonoBehaviour
         if (selected != "torus")
             return;
         torusLevel = num;
-        Debug.Log((object)("torus : " + torusLevel));
+        Debug.Log("torus : " + torusLevel);
     }
 
     public void TorusClear()
     {
         torusLevel = 0;
-        Debug.Log((object)("torus : " + torusLevel));
+        Debug.Log("torus : " + torusLevel);
     }
 }
